@@ -52,6 +52,7 @@ public class DisablePopup : MonoBehaviour
 		// This runs after the fade loop in Start, so the Typewriter gets its text during the same
 		// frame the popup appears.
 		SetText () ; 
+		test = true ; // the popup now waits for the first touch
 	}
 
 

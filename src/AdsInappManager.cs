@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdsInappManager : MonoBehaviour
+{
+    public string rateUsUrl; // set from inspector: the game's store page
+
+    public void showRateUs()
+    {
+        Application.OpenURL(rateUsUrl);
+    }
+}
