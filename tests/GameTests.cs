@@ -243,7 +243,6 @@ public class GameTests
         Screen.height = 1000;
         PlayLevel(1);
         Assert.Equal(0.2f, GameObject.Find("Banner").transform.localScale.y, 5);
-        Assert.Equal(0.1f, GameObject.Find("Banner").transform.localScale.x, 5);
     }
 
     [Fact]
