@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-
     public static void Register()
     {
         Host.scenes[0] = Menu;
