@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -18,12 +19,12 @@ public class RatingManager : MonoBehaviour {
             // minutes later.
             if(PlayerPrefs.GetInt("GettingFirstInstance") == 0)
             {
-                PlayerPrefs.SetString("oldDateTime", DateTime.Now.ToString());
+                PlayerPrefs.SetString("oldDateTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
                 PlayerPrefs.SetInt("GettingFirstInstance", 1);
                 PlayerPrefs.Save();
             }
             
-            DateTime oldDate = Convert.ToDateTime(PlayerPrefs.GetString("oldDateTime"));
+            DateTime oldDate = Convert.ToDateTime(PlayerPrefs.GetString("oldDateTime"), CultureInfo.InvariantCulture);
 
             DateTime newDate = System.DateTime.Now;
 
@@ -34,7 +35,7 @@ public class RatingManager : MonoBehaviour {
             if (SceneManager.GetActiveScene().buildIndex == 0 && difference.TotalMinutes >= 5)
             {
                 GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().showRatingPopup();
-                PlayerPrefs.SetString("oldDateTime", newDate.ToString());
+                PlayerPrefs.SetString("oldDateTime", newDate.ToString(CultureInfo.InvariantCulture));
             }            
         }
     }

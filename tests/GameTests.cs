@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Opsive.ThirdPersonController.Input;
 using UnityEngine;
@@ -80,15 +81,25 @@ public class GameTests
     public void RatingPromptComesFiveMinutesAfterTheLastUntilNever()
     {
         string prefs = NewPrefs();
-        Launch(prefs);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            // The device's locale changes between the first run and the next.
+            CultureInfo.CurrentCulture = new CultureInfo("fa-IR");
+            Launch(prefs);
+            Application.Quit();
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Launch(prefs);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.False(CanvasShown());
 
-        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-4).ToString());
+        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-4).ToString(CultureInfo.InvariantCulture));
         Application.Quit();
         Launch(prefs);
         Assert.False(CanvasShown());
 
-        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString());
+        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString(CultureInfo.InvariantCulture));
         Application.Quit();
         Launch(prefs);
         Assert.Equal("RATE THIS GAME", Get<Text>("Heading").text);
@@ -99,7 +110,7 @@ public class GameTests
         Get<PopUpManager>("PopupCanvas").showRatingPopup();
         Get<PopUpManager>("PopupCanvas").RatingNeverPressed();
         Assert.False(CanvasShown());
-        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString());
+        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.Save();
         Launch(prefs);
         Assert.False(CanvasShown());
