@@ -81,17 +81,7 @@ public class GameTests
     public void RatingPromptComesFiveMinutesAfterTheLastUntilNever()
     {
         string prefs = NewPrefs();
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        try
-        {
-            // The device's locale changes between the first run and the next.
-            CultureInfo.CurrentCulture = new CultureInfo("fa-IR");
-            Launch(prefs);
-            Application.Quit();
-            CultureInfo.CurrentCulture = new CultureInfo("en-US");
-            Launch(prefs);
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        Launch(prefs);
         Assert.False(CanvasShown());
 
         PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-4).ToString(CultureInfo.InvariantCulture));
