@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class DisablePopup : MonoBehaviour 
 {
 	[HideInInspector]
-	public bool test ; 
+	public bool waitingForTouch ; 
 	public GameObject hintText ;
 
 	int level ;
@@ -52,14 +52,14 @@ public class DisablePopup : MonoBehaviour
 		// This runs after the fade loop in Start, so the Typewriter gets its text during the same
 		// frame the popup appears.
 		SetText () ; 
-		test = true ; // the popup now waits for the first touch
+		waitingForTouch = true ;
 	}
 
 
 	// Update is called once per frame
 	void Update () 
 	{
-		if (test)
+		if (waitingForTouch)
 		{
 			// Any touch counts, not just a new one, but only the first finger is tested. Because
 			// the popup deactivates itself below, this branch runs at most once.
