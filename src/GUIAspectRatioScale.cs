@@ -19,7 +19,7 @@ public class GUIAspectRatioScale : MonoBehaviour {
 	{
 		// For example, a 1920 by 1080 screen gives a ratio of about 1.78, so a Y scale of 0.1
 		// becomes about 0.178.
-		widthHeightRatio = (float)Screen.width / (float)Screen.height;
+		widthHeightRatio = (float)Screen.width / Screen.height;
    		myTrans.localScale = new Vector3(scaleOnRatio1.x, widthHeightRatio * scaleOnRatio1.y, 1);
 	}
  
